@@ -146,8 +146,8 @@ namespace Nortemex
 			// Both offsets count back from the end of the line (8 and 1 characters), so they
 			// depend on the length of the sample command. If the words after the prompt change,
 			// these numbers must change with them.
-			temp.AddAttribute((uint)AttributedText.Attributes.Reverse, temp.GetLength() - 8);
-			temp.AddAttribute((uint)AttributedText.Attributes.Input, temp.GetLength() - 1);
+			temp.AddAttribute(AttributedText.ATTR_INPUT_CARET, temp.GetLength() - 8);
+			temp.AddAttribute(AttributedText.ATTR_INPUT_START, temp.GetLength() - 1);
 			paragraphs.Add(temp);
 
 			// Both panels are given the same list instance.

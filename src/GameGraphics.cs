@@ -22,13 +22,9 @@ namespace Nortemex
 		}
 	}
 
-	public delegate void PictureCreatedEventHandler(PictureCreatedEventArgs e);
-
 	public class GraphicsOffEventArgs : EventArgs
 	{
 	}
-
-	public delegate void GraphicsOffEventHandler(GraphicsOffEventArgs e);
 
 	public class GameGraphics
 	{

@@ -135,7 +135,7 @@ namespace Nortemex
 			// Add space for caret
 			paragraphs[paragraph].Append(" ");
 			// Marks where input text begins so the renderer can style it.
-			paragraphs[paragraph].AddAttribute(Attrib.InputText, inputPos.Column);
+			paragraphs[paragraph].AddAttribute(AttributedText.ATTR_INPUT_START, inputPos.Column);
 
 			ClearCaretInParagraphs();
 			caretPos.Copy(inputPos);
@@ -159,7 +159,7 @@ namespace Nortemex
 			// endPos is the last real character.
 			paragraph.TrimEnd();
 			int endPos = paragraph.GetLength() - 1;
-			paragraph.AddAttribute(Attrib.EndInputText, endPos);
+			paragraph.AddAttribute(AttributedText.ATTR_INPUT_END, endPos);
 
 			// Get input attributed text
 			AttributedText inputAttText = paragraph.GetRange(inputPos.Column, endPos);
@@ -398,7 +398,7 @@ namespace Nortemex
 			if (caretPos.Paragraph >= paragraphs.Count)
 				return;
 
-			paragraphs[caretPos.Paragraph].RemoveAttribute(Attrib.Caret, caretPos.Column);
+			paragraphs[caretPos.Paragraph].RemoveAttribute(AttributedText.ATTR_INPUT_CARET, caretPos.Column);
 		}
 
 		/// <summary>
@@ -409,7 +409,7 @@ namespace Nortemex
 			if (caretPos.Paragraph >= paragraphs.Count)
 				return;
 
-			paragraphs[caretPos.Paragraph].AddAttribute(Attrib.Caret, caretPos.Column);
+			paragraphs[caretPos.Paragraph].AddAttribute(AttributedText.ATTR_INPUT_CARET, caretPos.Column);
 		}
 
 

@@ -829,4 +829,214 @@ namespace Nortemex
 	}
 
 	#endregion
+
+	#region InputFinishedEventArgs
+
+	public class InputFinishedEventArgs : EventArgs
+	{
+		private string input;
+
+		public InputFinishedEventArgs(string input)
+		{
+			this.input = input;
+		}
+
+		public string Input
+		{
+			get { return input; }
+			set { input = value; }
+		}
+	}
+
+	#endregion
+
+	#region GameFileErrorEventArgs
+
+	public class GameFileErrorEventArgs : EventArgs
+	{
+		public GameFileErrorEventArgs()
+		{
+		}
+	}
+
+	#endregion
+
+	#region OsClearGraphicsEventArgs
+
+	public class OsClearGraphicsEventArgs : EventArgs
+	{
+		public OsClearGraphicsEventArgs()
+		{
+		}
+	}
+
+	#endregion
+
+	#region OsSetColourEventArgs
+
+	public class OsSetColourEventArgs : EventArgs
+	{
+		private int colour;
+		private int index;
+
+		public OsSetColourEventArgs(int colour, int index)
+		{
+			this.colour = colour;
+			this.index = index;
+		}
+
+		public int Colour
+		{
+			get { return colour; }
+			set { colour = value; }
+		}
+
+		public int Index
+		{
+			get { return index; }
+			set { index = value; }
+		}
+	}
+
+	#endregion
+
+	#region OsDrawLineEventArgs
+
+	public class OsDrawLineEventArgs : EventArgs
+	{
+		private int x1;
+		private int y1;
+		private int x2;
+		private int y2;
+		private byte colour1;
+		private byte colour2;
+
+		public OsDrawLineEventArgs(int x1, int y1, int x2, int y2, byte colour1, byte colour2)
+		{
+			this.x1 = x1;
+			this.y1 = y1;
+			this.x2 = x2;
+			this.y2 = y2;
+			this.colour1 = colour1;
+			this.colour2 = colour2;
+		}
+
+		public int X1
+		{
+			get { return x1; }
+			set { x1 = value; }
+		}
+
+		public int Y1
+		{
+			get { return y1; }
+			set { y1 = value; }
+		}
+
+		public int X2
+		{
+			get { return x2; }
+			set { x2 = value; }
+		}
+
+		public int Y2
+		{
+			get { return y2; }
+			set { y2 = value; }
+		}
+
+		public byte Colour1
+		{
+			get { return colour1; }
+			set { colour1 = value; }
+		}
+
+		public byte Colour2
+		{
+			get { return colour2; }
+			set { colour2 = value; }
+		}
+	}
+
+	#endregion
+
+	#region OsFillEventArgs
+
+	public class OsFillEventArgs : EventArgs
+	{
+		private int x;
+		private int y;
+		private byte colour1;
+		private byte colour2;
+
+		public OsFillEventArgs(int x, int y, byte colour1, byte colour2)
+		{
+			this.x = x;
+			this.y = y;
+			this.colour1 = colour1;
+			this.colour2 = colour2;
+		}
+
+		public int X
+		{
+			get { return x; }
+			set { x = value; }
+		}
+
+		public int Y
+		{
+			get { return y; }
+			set { y = value; }
+		}
+
+		public byte Colour1
+		{
+			get { return colour1; }
+			set { colour1 = value; }
+		}
+
+		public byte Colour2
+		{
+			get { return colour2; }
+			set { colour2 = value; }
+		}
+	}
+
+	#endregion
+
+	#region OsShowBitmapEventArgs
+
+	public class OsShowBitmapEventArgs : EventArgs
+	{
+		private int number;
+		private int x;
+		private int y;
+
+		public OsShowBitmapEventArgs(int pic, int x, int y)
+		{
+			this.number = pic;
+			this.x = x;
+			this.y = y;
+		}
+
+		public int Number
+		{
+			get { return number; }
+			set { number = value; }
+		}
+
+		public int X
+		{
+			get { return x; }
+			set { x = value; }
+		}
+
+		public int Y
+		{
+			get { return y; }
+			set { y = value; }
+		}
+	}
+
+	#endregion
 }

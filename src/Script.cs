@@ -565,7 +565,7 @@ namespace Nortemex
             // sets the members title, comment, startIndex, endIndex, and entries
             for(;;)
             {
-               if (lexer.NextToken() == Token.EOF_TOKEN)
+               if (lexer.NextToken().Type == TokenTypes.EndOfFile)
                {
                   break;
                }

@@ -10,7 +10,7 @@ namespace Nortemex
   /// form holds no entries of its own and redraws from the script whenever its ScriptChanged event
   /// fires.
   /// </summary>
-  public class ScriptForm : System.Windows.Forms.Form
+  public partial class ScriptForm : System.Windows.Forms.Form
   {
     private ScriptChangedEventHandler scriptChangedHandler;
 
