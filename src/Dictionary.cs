@@ -33,16 +33,14 @@ namespace Nortemex
 		}
 
 		/// <summary>
-		/// Requests the word list from the game; it is shown when the listing has arrived.
+		/// Queues the request for the word list, which goes out with the next input line; the
+		/// list is shown when it has arrived.
 		/// </summary>
 		/// <param name="owner">The main window, owner of the viewer</param>
 		public void Show(IWin32Window owner)
 		{
 			this.owner = (Control) owner;
-
-			// Sent the same way as a restore: the request goes out with the next input.
 			Interpreter.AddInputRequest(Interpreter.Commands.Dictionary);
-			SendKeys.Send("\n");
 		}
 
 		private void InterpreterOsFlush(OsFlushEventArgs e)

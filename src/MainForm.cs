@@ -342,9 +342,9 @@ namespace Nortemex
     private void MenuItemRestorePosClick(object sender, EventArgs e)
     {
       Interpreter.AddInputRequest(Interpreter.Commands.Restore);
-      // SendKeys posts the newline to whichever control has focus, whereas saving calls
-      // SimulateKey on the game panel directly.
-      SendKeys.Send("\n");
+      // As for saving, the newline goes to the game panel directly: SendKeys delivers no
+      // newline under Mono.
+      gamePanel.SimulateKey('\n');
     }
 
     /// <summary>
@@ -462,6 +462,8 @@ namespace Nortemex
     private void MenuItemDictionaryClick(object sender, EventArgs e)
     {
       Dictionary.Instance.Show(this);
+      // The newline that sends the queued request, as for saving.
+      gamePanel.SimulateKey('\n');
     }
 
     /// <summary>
