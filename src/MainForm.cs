@@ -618,8 +618,12 @@ namespace Nortemex
     {
       try
       {
-        // Any failure to open the help file is ignored without a message.
-        System.Diagnostics.Process.Start(Config.GetHelpFilePath());
+        // Any failure to open the help file is ignored without a message. Mono opens no
+        // document itself, so there the desktop's opener gets the path, with '/' separators.
+        if (Environment.OSVersion.Platform == PlatformID.Unix)
+          System.Diagnostics.Process.Start("xdg-open", "\"" + Config.GetHelpFilePath().Replace('\\', '/') + "\"");
+        else
+          System.Diagnostics.Process.Start(Config.GetHelpFilePath());
       }
       catch (Exception)
       {
