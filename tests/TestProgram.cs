@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Nortemex.Tests.ExitLastOrderer", "Nortemex.Tests")]
 
 namespace Nortemex.Tests
 {
@@ -116,6 +119,58 @@ namespace Nortemex.Tests
 			return story;
 		}
 
+		/// <summary>
+		/// Answers the next dialog with the given title while the UI thread runs it: a file dialog
+		/// gets the file name and its Save or Open button, another dialog (a message box) is closed.
+		/// </summary>
+		public static void AnswerDialog(string title, string fileName)
+		{
+			Thread answer = new Thread(delegate()
+			{
+				WaitFor(delegate { return FindForm(title) != null; }, "the dialog " + title);
+				Ui(delegate
+				{
+					Form dialog = FindForm(title);
+					if (fileName == null)
+					{
+						dialog.Close();
+						return;
+					}
+					foreach (Control control in AllControls(dialog))
+						if (control is ComboBox && ((ComboBox) control).DropDownStyle == ComboBoxStyle.DropDown)
+							control.Text = fileName;
+					foreach (Control control in AllControls(dialog))
+						if (control is Button && (control.Text == "Save" || control.Text == "Open"))
+							((Button) control).PerformClick();
+				});
+			});
+			answer.IsBackground = true;
+			answer.Start();
+		}
+
+		public static Form FindForm(string title)
+		{
+			Form found = null;
+			Ui(delegate
+			{
+				foreach (Form open in Application.OpenForms)
+					if (open.Text == title && open.Visible)
+						found = open;
+			});
+			return found;
+		}
+
+		private static List<Control> AllControls(Control parent)
+		{
+			List<Control> all = new List<Control>();
+			foreach (Control child in parent.Controls)
+			{
+				all.Add(child);
+				all.AddRange(AllControls(child));
+			}
+			return all;
+		}
+
 		/// <summary>A new folder for a test's files.</summary>
 		public static string NewFolder()
 		{
@@ -130,6 +185,22 @@ namespace Nortemex.Tests
 			string file = Path.Combine(NewFolder(), "game.dat");
 			File.WriteAllText(file, text);
 			return file;
+		}
+	}
+
+	/// <summary>
+	/// Runs the test class ExitTests last: leaving the program ends the shared main window.
+	/// </summary>
+	public class ExitLastOrderer : ITestCollectionOrderer
+	{
+		public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+		{
+			List<ITestCollection> ordered = new List<ITestCollection>();
+			List<ITestCollection> last = new List<ITestCollection>();
+			foreach (ITestCollection collection in collections)
+				(collection.DisplayName.Contains("ExitTests") ? last : ordered).Add(collection);
+			ordered.AddRange(last);
+			return ordered;
 		}
 	}
 }
