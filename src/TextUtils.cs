@@ -51,9 +51,9 @@ namespace Nortemex
             while (true)
             {
                 // A word ends at a space that is followed by a non-space, or at the last
-                // character; wordEndIndex then points just past it, so the line can be cut back to
-                // that point.
-                if (i > 0 && i < paragraphLastIndex && paragraph[i] == ' ' && paragraph[i + 1] != ' ' || i == paragraphLastIndex)
+                // character while the line still has room for it; wordEndIndex then points just
+                // past it, so the line can be cut back to that point.
+                if (i > 0 && i < paragraphLastIndex && paragraph[i] == ' ' && paragraph[i + 1] != ' ' || i == paragraphLastIndex && line.Length < columns)
                 {
                     wordEndIndex = i + 1;
                 }
@@ -213,8 +213,7 @@ namespace Nortemex
 
             while (true)
             {
-                // Same word-end rule as the string version, except the last character counts only
-                // while the line still has room.
+                // Same word-end rule as the string version.
                 if (i > 0 && i < pLastIndex && pText[i] == ' ' && pText[i + 1] != ' ' || i == pLastIndex && j < columns)
                 {
                     wordEndIndex = i + 1;
