@@ -485,7 +485,7 @@ namespace Nortemex
           this.WindowState = FormWindowState.Normal;
         }
 
-        prevSize = this.Size;
+        prevSize = this.ClientSize;
         gamePanel.BorderStyle    = BorderStyle.None;
         this.FormBorderStyle     = FormBorderStyle.None;
         this.WindowState         = FormWindowState.Maximized;
@@ -504,7 +504,7 @@ namespace Nortemex
         this.menuStrip.Visible   = true;
         this.FormBorderStyle     = FormBorderStyle.Sizable;
         this.WindowState         = FormWindowState.Normal;
-        this.Size                = prevSize;
+        this.ClientSize          = prevSize;
       }
 
       this.ResumeLayout();
