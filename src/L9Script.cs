@@ -54,7 +54,14 @@ namespace Nortemex
                mWS();
                break;
             case '#':
-               mHEADER();
+               if (IsHeader())
+               {
+                  mHEADER();
+               }
+               else
+               {
+                  mENTRY();
+               }
                break;
             default:
                mENTRY();
@@ -160,6 +167,22 @@ namespace Nortemex
       #endregion
 
       #region Private methods
+
+      /// <summary>
+      /// Tells whether a header follows: '#', a name and ':'. Other text from '#' on, such as the
+      /// game command "#save;", is an entry.
+      /// </summary>
+      /// <returns>True if a header follows</returns>
+      private bool IsHeader()
+      {
+         int i = 2;
+         while (char.IsLetter((char)input.LA(i)))
+         {
+            i++;
+         }
+
+         return input.LA(i) == ':';
+      }
 
       /// <summary>
       /// Matches characters up to, but not with, either stop character or the end of the file.
