@@ -418,10 +418,14 @@ namespace Nortemex
 				method();
 		}
 
+		/// <summary>
+		/// Sets the input position; the next answer is paged from the input line on.
+		/// </summary>
 		private void SetInputPosition()
 		{
 			gameText.SetInputPosition();
 			UpdateOutput();
+			gameText.SetTextOffset();
 		}
 
 		/// <summary>
@@ -441,7 +445,8 @@ namespace Nortemex
 			if (picture != null)
 				height -= picture.Height;
 
-			int lines = Math.Max(height / (font.Height + Config.Instance.LineSpacing), 1);
+			// A page goes on from its last line, so it holds two lines at least.
+			int lines = Math.Max(height / (font.Height + Config.Instance.LineSpacing), 2);
 			int columns = Math.Max((ClientSize.Width - 2 * TEXT_X_SPACING) / font.Width, 1);
 			int changeOffset;
 

@@ -75,6 +75,7 @@ namespace Nortemex.Tests
 			TestProgram.Ui(delegate { size = form.ClientSize; form.ClientSize = new Size(size.Width, size.Height - TestProgram.Panel.ClientSize.Height + 80); });
 			try
 			{
+				TestProgram.WaitFor(delegate { return TestProgram.Panel.ClientSize.Height == 80; }, "the panel's new size");
 				Toggle("menuItemToolBar", delegate { return Config.Instance.ShowToolbar; }, delegate { return TestProgram.Field<Control>(form, "mainFormToolBar").Visible ? 1 : 0; });
 				Toggle("menuItemPlayback", delegate { return Config.Instance.ShowScriptPlayback; }, delegate { return TestProgram.Field<Control>(form, "mainFormPlayback").Visible ? 1 : 0; });
 				Toggle("menuItemTitleBar", delegate { return Config.Instance.ShowTitleBar; }, TextLines);
