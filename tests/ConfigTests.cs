@@ -91,8 +91,7 @@ namespace Nortemex.Tests
 		/// <summary>Clicks the item twice: it hides the part and clears its flag, then restores both.</summary>
 		private static void Toggle(string item, Func<bool> flag, Func<int> part)
 		{
-			int shown = 0;
-			TestProgram.Ui(delegate { shown = part(); });
+			int shown = TestProgram.Ui(part);
 			TestProgram.Click(item);
 			TestProgram.Ui(delegate { Assert.False(flag(), item); Assert.NotEqual(shown, part()); });
 			TestProgram.Click(item);
@@ -167,7 +166,7 @@ namespace Nortemex.Tests
 			Config.Instance.ConfigChanged += count;
 			try
 			{
-				Dialogs.Use("menuItemSettings", "Settings", delegate(Form dialog)
+				TestProgram.UseDialog("menuItemSettings", "Settings", delegate(Form dialog)
 				{
 					TestProgram.Field<RadioButton>(dialog, "radioButtonSpectrumPalette").Checked = true;
 					TestProgram.Field<Button>(dialog, "buttonOK").PerformClick();
@@ -176,7 +175,7 @@ namespace Nortemex.Tests
 				Assert.Equal(1, changes);
 				Assert.Equal(Config.Instance.SpectrumPalette[1].ToArgb(), PictureColour());
 
-				Dialogs.Use("menuItemSettings", "Settings", delegate(Form dialog)
+				TestProgram.UseDialog("menuItemSettings", "Settings", delegate(Form dialog)
 				{
 					TestProgram.Field<RadioButton>(dialog, "radioButtonAmigaPalette").Checked = true;
 					TestProgram.Field<Button>(dialog, "buttonCancel").PerformClick();
@@ -194,9 +193,7 @@ namespace Nortemex.Tests
 
 		private static int PictureColour()
 		{
-			int colour = 0;
-			TestProgram.Ui(delegate { colour = TestProgram.Field<Bitmap>(TestProgram.Panel, "picture").GetPixel(0, 0).ToArgb(); });
-			return colour;
+			return TestProgram.Ui(delegate { return TestProgram.Field<Bitmap>(TestProgram.Panel, "picture").GetPixel(0, 0).ToArgb(); });
 		}
 
 		[Fact]
@@ -222,7 +219,7 @@ namespace Nortemex.Tests
 		[Fact]
 		public void AboutShowsVersionAndSplash()
 		{
-			Dialogs.Use("menuItemAbout", "About", delegate(Form dialog)
+			TestProgram.UseDialog("menuItemAbout", "About", delegate(Form dialog)
 			{
 				Assert.Equal("Version 0.9.6", TestProgram.Field<Label>(dialog, "labelVersion").Text);
 				Assert.NotNull(TestProgram.Field<Label>(dialog, "labelSplash").Image);
@@ -246,46 +243,6 @@ namespace Nortemex.Tests
 			}
 			using (StreamReader log = new StreamReader(new FileStream(Config.GetLogFilePath(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
 				Assert.Contains("LoadGame: " + game, log.ReadToEnd());
-		}
-	}
-
-	/// <summary>Drives a modal dialog that a menu item opens, then makes sure it is closed.</summary>
-	internal static class Dialogs
-	{
-		public static void Use(string menuItem, string title, Action<Form> action)
-		{
-			Exception error = null;
-			Thread thread = new Thread(delegate()
-			{
-				try
-				{
-					TestProgram.WaitFor(delegate { return TestProgram.FindForm(title) != null; }, "the dialog " + title);
-					Form dialog = TestProgram.FindForm(title);
-					TestProgram.Ui(delegate
-					{
-						try
-						{
-							action(dialog);
-						}
-						catch (Exception e)
-						{
-							error = e;
-						}
-						if (dialog.Visible)
-							dialog.Close();
-					});
-				}
-				catch (Exception e)
-				{
-					error = e;
-				}
-			});
-			thread.IsBackground = true;
-			thread.Start();
-			TestProgram.Click(menuItem);
-			thread.Join();
-			if (error != null)
-				throw new Exception(title + ": " + error.Message, error);
 		}
 	}
 }

@@ -15,13 +15,13 @@ namespace Nortemex.Tests
 		/// <summary>The lines the panel shows.</summary>
 		private static string Shown()
 		{
-			string shown = "";
-			TestProgram.Ui(delegate
+			return TestProgram.Ui(delegate
 			{
+				string shown = "";
 				foreach (AttributedText line in TestProgram.Field<List<AttributedText>>(TestProgram.Panel, "output"))
 					shown += line.ToString().TrimEnd(' ', '\0') + "\n";
+				return shown;
 			});
-			return shown;
 		}
 
 		private static bool Waiting(string what)
@@ -33,9 +33,7 @@ namespace Nortemex.Tests
 		private static Color Pixel(int x, int y)
 		{
 			TestProgram.WaitFor(delegate { return TestProgram.Field<Bitmap>(TestProgram.Panel, "picture") != null; }, "a picture");
-			Color color = Color.Empty;
-			TestProgram.Ui(delegate { color = TestProgram.Field<Bitmap>(TestProgram.Panel, "picture").GetPixel(x, y); });
-			return color;
+			return TestProgram.Ui(delegate { return TestProgram.Field<Bitmap>(TestProgram.Panel, "picture").GetPixel(x, y); });
 		}
 
 		/// <summary>The text of a shown viewer window, which is hidden again.</summary>
@@ -64,16 +62,12 @@ namespace Nortemex.Tests
 
 		private static string Title()
 		{
-			string title = null;
-			TestProgram.Ui(delegate { title = TestProgram.Form.Text; });
-			return title;
+			return TestProgram.Ui(delegate { return TestProgram.Form.Text; });
 		}
 
 		private static bool Enabled(string menuItem)
 		{
-			bool enabled = false;
-			TestProgram.Ui(delegate { enabled = TestProgram.Field<ToolStripMenuItem>(TestProgram.Form, menuItem).Enabled; });
-			return enabled;
+			return TestProgram.Ui(delegate { return TestProgram.Field<ToolStripMenuItem>(TestProgram.Form, menuItem).Enabled; });
 		}
 
 		[Fact]

@@ -33,7 +33,7 @@ namespace Nortemex.Tests
 		public void DialogEnablesExecuteAndShowsTheReport()
 		{
 			string input = TestProgram.NewGame("A small cave.");
-			Dialogs.Use("menuItemL9Cut", "L9Cut", delegate(Form dialog)
+			TestProgram.UseDialog("menuItemL9Cut", "L9Cut", delegate(Form dialog)
 			{
 				Button execute = TestProgram.Field<Button>(dialog, "buttonExecute");
 				TextBox inputBox = TestProgram.Field<TextBox>(dialog, "textBoxInput");

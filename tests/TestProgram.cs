@@ -59,6 +59,12 @@ namespace Nortemex.Tests
 			Form.Invoke(action);
 		}
 
+		/// <summary>Reads a value on the UI thread.</summary>
+		public static T Ui<T>(Func<T> read)
+		{
+			return (T) Form.Invoke(read);
+		}
+
 		public static T Field<T>(object target, string name)
 		{
 			return (T) target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
@@ -109,14 +115,13 @@ namespace Nortemex.Tests
 		/// <summary>All the game's text, paragraphs joined by line ends.</summary>
 		public static string Story()
 		{
-			string story = null;
-			Ui(delegate
+			return Ui(delegate
 			{
-				story = "";
+				string story = "";
 				foreach (AttributedText paragraph in Text.Paragraphs)
 					story += paragraph.ToString() + "\n";
+				return story;
 			});
-			return story;
 		}
 
 		/// <summary>
@@ -148,16 +153,53 @@ namespace Nortemex.Tests
 			answer.Start();
 		}
 
+		/// <summary>Drives a modal dialog that a menu item opens, then makes sure it is closed.</summary>
+		public static void UseDialog(string menuItem, string title, Action<Form> action)
+		{
+			Exception error = null;
+			Thread thread = new Thread(delegate()
+			{
+				try
+				{
+					WaitFor(delegate { return FindForm(title) != null; }, "the dialog " + title);
+					Form dialog = FindForm(title);
+					Ui(delegate
+					{
+						try
+						{
+							action(dialog);
+						}
+						catch (Exception e)
+						{
+							error = e;
+						}
+						if (dialog.Visible)
+							dialog.Close();
+					});
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+			});
+			thread.IsBackground = true;
+			thread.Start();
+			Click(menuItem);
+			thread.Join();
+			if (error != null)
+				throw new Exception(title + ": " + error.Message, error);
+		}
+
 		public static Form FindForm(string title)
 		{
-			Form found = null;
-			Ui(delegate
+			return Ui(delegate
 			{
+				Form found = null;
 				foreach (Form open in Application.OpenForms)
 					if (open.Text == title && open.Visible)
 						found = open;
+				return found;
 			});
-			return found;
 		}
 
 		private static List<Control> AllControls(Control parent)
