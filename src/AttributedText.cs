@@ -279,7 +279,7 @@ namespace Nortemex
         /// Hash code.
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return new string(this.text).GetHashCode();
         }
 
         ///

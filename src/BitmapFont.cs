@@ -70,7 +70,7 @@ namespace Nortemex
         public override int GetHashCode()
         {
 
-            return base.GetHashCode();
+            return type.GetHashCode() ^ size.GetHashCode();
         }
 
     	public string Type

@@ -169,7 +169,7 @@ namespace Nortemex
                     for (int i = 0; i < paragraphs.Count; i++)
                     {
                         // For two paragraphs "A" and "B" the stored text becomes "A\r\nB\r\n".
-                        text.Append(paragraphs[i].Text + "\r\n");
+                        text.Append(paragraphs[i].ToString() + "\r\n");
                     }
                     base.Text = text.ToString();
                 }
@@ -196,9 +196,8 @@ namespace Nortemex
                 if (value != null)
                 {
                     paragraphs = new List<AttributedText>();
-                    // Each separator splits on its own, so a "\r\n" pair also yields an empty
-                    // string between the two characters.
-                    String[] p = value.Split(new char[] { '\r', '\n' });
+                    // A "\r\n" pair ends one paragraph, as does a lone '\r' or '\n'.
+                    String[] p = value.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                     for (int i = 0; i < p.Length; i++)
                     {
                         paragraphs.Add(new AttributedText(p[i]));
@@ -270,6 +269,7 @@ namespace Nortemex
                     }
                 }
             }
+            titleBarBackBrush.Dispose();
             // The text area starts one spacing below the bar, for example at 20 + 2 = 22 pixels.
             vPos += titleBarHeight + TEXT_Y_SPACING;
 

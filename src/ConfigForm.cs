@@ -264,6 +264,7 @@ namespace Nortemex
 					bitmapFontPanelFont.InputColor = colorDialog.Color;
 				}
 			}
+			colorDialog.Dispose();
 		}
 
 		void ComboBoxFontTypeSelectedIndexChanged(object sender, EventArgs e)
@@ -330,6 +331,7 @@ namespace Nortemex
 				else if (userColorLabel.Equals(labelUserColor7))
 					labelUserColor7.BackColor = colorDialog.Color;
 			}
+			colorDialog.Dispose();
 		}
 		#endregion Control Event Methods
 

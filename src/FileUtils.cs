@@ -72,6 +72,7 @@ namespace Nortemex
 			{
 				fileName = dialog.FileName;
 			}
+			dialog.Dispose();
 			return fileName;
 		}
 
@@ -89,6 +90,7 @@ namespace Nortemex
 			{
 				fileName = dialog.FileName;
 			}
+			dialog.Dispose();
 			return fileName;
 		}
 	}

@@ -246,10 +246,12 @@ namespace Nortemex
 		/**********************************************************************/
 		private void StopDrawingThread()
 		{
-			if (drawingThread != null)
+			// Read once: the drawing thread clears the field as it ends.
+			Thread thread = drawingThread;
+			if (thread != null)
 			{
 				threadStopSignal = true;
-				drawingThread.Join();
+				thread.Join();
 			}
 		}
 

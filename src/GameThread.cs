@@ -98,8 +98,10 @@ namespace Nortemex
 		/// </summary>
 		public static void Join()
 		{
-			if (gameThread != null)
-				gameThread.Join();
+			// Read once: the game thread clears the field as it ends.
+			Thread thread = gameThread;
+			if (thread != null)
+				thread.Join();
 		}
 
 

@@ -10,22 +10,24 @@ namespace Nortemex
 	{
 		const string TS_FORMAT = "yyyy-MM-dd HH:mm:ss";
 		static StreamWriter sw = null;
+		static readonly object swLock = new object();
 
 		public static void Log(Type type, string message, Exception e)
 		{
 			if (!Config.LoggingEnabled)
 				return;
 			// Any failure is swallowed so logging never throws to callers; if the file can't be
-			// opened, the writer stays null and the next call retries.
+			// opened, the writer stays null and the next call retries. One lock covers opening
+			// and writing, so two threads never both open the file.
 			try
 			{
-				if (sw == null)
+				lock (swLock)
 				{
-					string path = Config.GetLogFilePath();
-					sw = File.AppendText(path);
-				}
-				lock (sw)
-				{
+					if (sw == null)
+					{
+						string path = Config.GetLogFilePath();
+						sw = File.AppendText(path);
+					}
 					sw.WriteLine(DateTime.Now.ToString(TS_FORMAT) + " [" + type + "] " + message);
 					if (e != null)
 					{

@@ -960,11 +960,13 @@ namespace Nortemex
         {
           try
           {
-            FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
-            BinaryWriter fh = new BinaryWriter(fs);
-            fh.Write(e.Bytes);
-            fh.Close();
-            fs.Close();
+            using (FileStream fs = new FileStream(filename, FileMode.Create))
+            {
+              BinaryWriter fh = new BinaryWriter(fs);
+              fh.Write(e.Bytes);
+              fh.Close();
+              fs.Close();
+            }
             // Success is reported only after both writers are closed.
             e.Success = true;
           }

@@ -552,11 +552,11 @@ namespace Nortemex
          // changes to the script will not trigger an event that the script has changed
          fireEvents = false;
 
-         ICharStream input = new ANTLRFileStream(filename);
-         L9Script lexer = new L9Script(input);
-
          try
          {
+            ICharStream input = new ANTLRFileStream(filename);
+            L9Script lexer = new L9Script(input);
+
             Logger.Log(this, "Load: " + filename);
             // Clear also empties errors, so Errors afterwards holds only the problems from this
             // file.
@@ -796,7 +796,7 @@ namespace Nortemex
             // Entries with a null or empty input are stepped over, so they act as spacers and
             // never reach the interpreter. The returned value is the index of the entry just
             // served, not the new position.
-            while (playbackPos <= EndIndex)
+            while (playbackPos <= EndIndex && playbackPos < entries.Count)
             {
                input = entries[playbackPos].Input;
                if (input == null || (input != null && input.Length == 0))

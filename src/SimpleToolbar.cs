@@ -60,11 +60,12 @@ namespace Nortemex {
 					toolTip.SetToolTip(this, tb.ToolTip);
 				}
 			} else {
-				// Leaving all buttons clears both the hover and pressed states. Only one rectangle
-				// is repainted, because pressed normally coincides with the hovered button.
+				// Leaving all buttons clears both the hover and pressed states, and repaints both
+				// buttons.
 				if (pressed != -1) {
 					InvalidateButton(pressed);
-				} else if (selected != -1) {
+				}
+				if (selected != -1) {
 					InvalidateButton(selected);
 				}
 				selected = -1;
@@ -88,16 +89,20 @@ namespace Nortemex {
 			Point p = new Point(e.X, e.Y);
 			int button = GetButtonByPoint(p);
 			// A release outside every button fires nothing and leaves pressed set until the next
-			// move or leave. A click on a disabled button is swallowed, but its border still
-			// redraws.
+			// move or leave. Only a release on the pressed button clicks it. A click on a disabled
+			// button or a separator is swallowed, but its border still redraws.
 			if (button >= 0) {
+				int pressedButton = pressed;
 				pressed = -1;
 				SimpleToolBarButton simpleToolBarButton = toolbarButtons[button];
-				if (ButtonClicked != null && simpleToolBarButton.Enabled) {
+				if (ButtonClicked != null && simpleToolBarButton.Enabled && !simpleToolBarButton.IsSeparator && button == pressedButton) {
 					ToolbarButtonClickedEventArgs ev = new ToolbarButtonClickedEventArgs(toolbarButtons[button]);
 					ButtonClicked(this, ev);
 				}
 				InvalidateButton(button);
+				if (pressedButton != -1) {
+					InvalidateButton(pressedButton);
+				}
 			}
 		}
 
@@ -105,7 +110,8 @@ namespace Nortemex {
 			base.OnMouseLeave (e);
 			if (pressed != -1) {
 				InvalidateButton(pressed);
-			} else if (selected != -1) {
+			}
+			if (selected != -1) {
 				InvalidateButton(selected);
 			}
 			selected = -1;
@@ -135,9 +141,10 @@ namespace Nortemex {
 							Rectangle destRect = new Rectangle(r.Left + BORDER_SPACING, r.Top + BORDER_SPACING, tb.Image.Width, tb.Image.Height);
 							ImageAttributes ia = new ImageAttributes();
 							// The ImageAttributes object is created on every paint of a disabled
-							// button.
+							// button and released after drawing.
 							ia.SetColorMatrix(new ColorMatrix(greyScaleMatrix));
 							g.DrawImage(tb.Image, destRect, 0, 0, tb.Image.Width, tb.Image.Height, GraphicsUnit.Pixel, ia);
+							ia.Dispose();
 						}
 						// Pressed draws a sunken border with dark on top and left. Hover draws a
 						// raised border with light on top and left. Disabled buttons get no

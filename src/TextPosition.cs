@@ -84,9 +84,8 @@ namespace Nortemex
         /// Hash code.
         public override int GetHashCode()
         {
-            // Equal positions can have different hash codes, because this hash comes from object
-            // identity while Equals compares values.
-            return base.GetHashCode();
+            // Made from the same values that Equals compares, so equal positions hash alike.
+            return this.paragraph ^ (this.column << 16);
         }
 
         ///

@@ -207,7 +207,54 @@ namespace Nortemex.Tests
 					Assert.Equal(128 * font.Width, font.Bitmap.Width);
 					Assert.Equal(font.Height, font.Bitmap.Height);
 					Assert.Equal(PixelFormat.Format8bppIndexed, font.Bitmap.PixelFormat);
+					Assert.Equal(font.GetHashCode(), new BitmapFont(type, font.Size, null).GetHashCode());
 				}
+		}
+
+		[Fact]
+		public void PreviewPanelSplitsItsTextIntoParagraphs()
+		{
+			TestProgram.Ui(delegate
+			{
+				using (BitmapFontPanel panel = new BitmapFontPanel())
+				{
+					panel.Text = "Title\r\nYou are in a cave.\r\n> ";
+					Assert.Equal(3, panel.Paragraphs.Count);
+					Assert.Equal("You are in a cave.", panel.Paragraphs[1].ToString());
+					panel.Paragraphs = new List<AttributedText> { new AttributedText("A"), new AttributedText("B") };
+					Assert.Equal("A\r\nB\r\n", panel.Text);
+				}
+			});
+		}
+
+		[Fact]
+		public void ToolbarClicksOnlyTheButtonPressedAndReleasedOn()
+		{
+			TestProgram.Ui(delegate
+			{
+				using (SimpleToolBar toolbar = new SimpleToolBar())
+				{
+					SimpleToolBarButton first = new SimpleToolBarButton(new Bitmap(16, 16), "first");
+					SimpleToolBarButton second = new SimpleToolBarButton(new Bitmap(16, 16), "second");
+					toolbar.AddButton(first);
+					toolbar.AddButton(second);
+					List<SimpleToolBarButton> clicked = new List<SimpleToolBarButton>();
+					toolbar.ButtonClicked += delegate(object sender, ToolbarButtonClickedEventArgs e) { clicked.Add(e.Button); };
+					// first spans x 6 to 27, second 34 to 55
+					Mouse(toolbar, "OnMouseDown", 10);
+					Mouse(toolbar, "OnMouseMove", 40);
+					Mouse(toolbar, "OnMouseUp", 40);
+					Assert.Empty(clicked);
+					Mouse(toolbar, "OnMouseDown", 40);
+					Mouse(toolbar, "OnMouseUp", 40);
+					Assert.Equal(new SimpleToolBarButton[] { second }, clicked);
+				}
+			});
+		}
+
+		private static void Mouse(SimpleToolBar toolbar, string handler, int x)
+		{
+			TestProgram.Call(toolbar, handler, new MouseEventArgs(MouseButtons.Left, 1, x, 15, 0));
 		}
 
 		[Fact]

@@ -81,6 +81,26 @@ namespace Nortemex.Tests
 		}
 
 		[Fact]
+		public void MissingFileIsReportedAndChangesAreSignalledAfterIt()
+		{
+			NewScript("look");
+			LoadScript(Path.Combine(TestProgram.NewFolder(), "missing.txt"));
+			Assert.Equal("look|;", Inputs());
+			int changes = 0;
+			ScriptChangedEventHandler count = delegate(ScriptChangedEventArgs e) { changes++; };
+			S.ScriptChanged += count;
+			try
+			{
+				S.AddEntry(new ScriptEntry("wait", null));
+			}
+			finally
+			{
+				S.ScriptChanged -= count;
+			}
+			Assert.Equal(1, changes);
+		}
+
+		[Fact]
 		public void TypedCommandsAreRecorded()
 		{
 			TestProgram.Load(TestProgram.NewGame("A small cave."));
@@ -168,6 +188,18 @@ namespace Nortemex.Tests
 			Assert.Equal(0, S.StartIndex);
 			Assert.Equal(5, S.EndIndex);
 			Assert.False(S.GetEntryAt(3).Pause);
+
+			// an end mark left behind the last entry by removals plays to the end
+			NewScript("a", "b", "c", "d");
+			S.EndIndex = 2;
+			S.RemoveEntry(0);
+			S.RemoveEntry(0);
+			S.StartPlayback();
+			played = "";
+			for (int pos; (pos = S.GetNextInput(out input, out pause)) >= 0; )
+				played += pos + input + " ";
+			Assert.Equal("0c 1d ", played);
+			Assert.False(S.IsPlaying);
 		}
 
 		[Fact]

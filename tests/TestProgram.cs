@@ -126,7 +126,8 @@ namespace Nortemex.Tests
 
 		/// <summary>
 		/// Answers the next dialog with the given title while the UI thread runs it: a file dialog
-		/// gets the file name and its Save or Open button, another dialog (a message box) is closed.
+		/// gets the file name and its Save or Open button, a message box its OK button, or with no
+		/// file name it is closed.
 		/// </summary>
 		public static void AnswerDialog(string title, string fileName)
 		{
@@ -145,7 +146,7 @@ namespace Nortemex.Tests
 						if (control is ComboBox && ((ComboBox) control).DropDownStyle == ComboBoxStyle.DropDown)
 							control.Text = fileName;
 					foreach (Control control in AllControls(dialog))
-						if (control is Button && (control.Text == "Save" || control.Text == "Open"))
+						if (control is Button && (control.Text == "Save" || control.Text == "Open" || control.Text == "OK"))
 							((Button) control).PerformClick();
 				});
 			});
