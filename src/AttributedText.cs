@@ -142,8 +142,9 @@ namespace Nortemex
 
             Array.Resize(ref this.text, newSize);
             Array.Resize(ref this.attributes, newSize);
-            // Only the characters are shifted; attributes stay at their old indices and no longer
-            // line up after pos.
+            // Only the characters are shifted; attributes stay at their indices. GameText relies on
+            // this: the input start mark stays on the input column and it moves the caret mark
+            // itself.
             Array.Copy(this.text, pos, this.text, pos + appendSize, oldSize - pos);
             Array.Copy(insert, 0, this.text, pos, appendSize);
         }
@@ -167,8 +168,8 @@ namespace Nortemex
                 Array.Copy(this.text, end + 1, this.text, start, restLength);
             }
             Array.Resize(ref this.text, start + restLength);
-            // Attributes are truncated, not shifted, so after a middle removal they no longer line
-            // up with the text.
+            // Attributes are truncated, not shifted, so the marks before the end stay at their
+            // indices, as for Insert.
             Array.Resize(ref this.attributes, start + restLength);
         }
 
