@@ -83,9 +83,9 @@ namespace Nortemex
             this.input_color = config.InputColor.ToArgb();
 
             this.font_type = config.Font.Type;
-            this.font_scaling = (int)config.FontScaling;
-            this.line_spacing = (int)config.LineSpacing;
-            this.image_scaling = (int)config.ImageScaling;
+            this.font_scaling = config.FontScaling;
+            this.line_spacing = config.LineSpacing;
+            this.image_scaling = config.ImageScaling;
 
             this.recent_files = config.RecentFiles;
             this.palette_selection = (int)config.PaletteSelection;

@@ -18,12 +18,12 @@ namespace Nortemex
 
 		public static void Handle(Type type, string message)
 		{
-			Handle(type, message, (Exception)null);
+			Handle(type, message, null);
 		}
 
 		public static void Handle(object obj, string message)
 		{
-			Handle(obj, message, (Exception)null);
+			Handle(obj, message, null);
 		}
 	}
 }

@@ -268,7 +268,7 @@ namespace Nortemex
 			Interpreter.L9BITMAP l9bmp = new Interpreter.L9BITMAP();
 			Marshal.PtrToStructure(lpl9bmp, l9bmp);
 
-			Bitmap bitmap = ScaleBitmap((byte*)((IntPtr)l9bmp.bitmap).ToPointer(), l9bmp.width, l9bmp.height);
+			Bitmap bitmap = ScaleBitmap((byte*)l9bmp.bitmap.ToPointer(), l9bmp.width, l9bmp.height);
 			if (bitmap == null)
 			{
 				return null;
