@@ -11,7 +11,7 @@ namespace Nortemex
 		private Label labelSplash;
 		private Panel panelMain;
 		private Label labelNetFrontendCredits;
-		private Label label1L9CutCredits;
+		private Label labelL9CutCredits;
 		private Label labelL9Cut;
 		private Label labelLevel9Credits3;
 		private Label labelLevel9Credits2;
@@ -78,7 +78,7 @@ namespace Nortemex
 			this.labelLevel9Credits2 = new System.Windows.Forms.Label();
 			this.labelLevel9Credits3 = new System.Windows.Forms.Label();
 			this.labelL9Cut = new System.Windows.Forms.Label();
-			this.label1L9CutCredits = new System.Windows.Forms.Label();
+			this.labelL9CutCredits = new System.Windows.Forms.Label();
 			this.labelNetFrontendCredits = new System.Windows.Forms.Label();
 			this.panelMain = new System.Windows.Forms.Panel();
 			this.tabControl.SuspendLayout();
@@ -160,7 +160,7 @@ namespace Nortemex
 			this.tabPageCredits.Controls.Add(this.labelLevel9Credits2);
 			this.tabPageCredits.Controls.Add(this.labelLevel9Credits3);
 			this.tabPageCredits.Controls.Add(this.labelL9Cut);
-			this.tabPageCredits.Controls.Add(this.label1L9CutCredits);
+			this.tabPageCredits.Controls.Add(this.labelL9CutCredits);
 			this.tabPageCredits.Controls.Add(this.labelNetFrontendCredits);
 			this.tabPageCredits.Location = new System.Drawing.Point(4, 22);
 			this.tabPageCredits.Name = "tabPageCredits";
@@ -242,15 +242,15 @@ namespace Nortemex
 			this.labelL9Cut.Text = "L9Cut Version 3.13";
 			this.labelL9Cut.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			// 
-			// label1L9CutCredits
+			// labelL9CutCredits
 			// 
-			this.label1L9CutCredits.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label1L9CutCredits.Location = new System.Drawing.Point(20, 121);
-			this.label1L9CutCredits.Name = "label1L9CutCredits";
-			this.label1L9CutCredits.Size = new System.Drawing.Size(296, 15);
-			this.label1L9CutCredits.TabIndex = 10;
-			this.label1L9CutCredits.Text = "Copyleft 1996 - 2002 by Neil Ross";
-			this.label1L9CutCredits.TextAlign = System.Drawing.ContentAlignment.TopRight;
+			this.labelL9CutCredits.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.labelL9CutCredits.Location = new System.Drawing.Point(20, 121);
+			this.labelL9CutCredits.Name = "labelL9CutCredits";
+			this.labelL9CutCredits.Size = new System.Drawing.Size(296, 15);
+			this.labelL9CutCredits.TabIndex = 10;
+			this.labelL9CutCredits.Text = "Copyleft 1996 - 2002 by Neil Ross";
+			this.labelL9CutCredits.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			// 
 			// labelNetFrontendCredits
 			// 

@@ -137,18 +137,18 @@ namespace Nortemex
 			string titleText = "Emerald Isle";
 
 			List<AttributedText> paragraphs = new List<AttributedText>();
-			AttributedText temp;
+			AttributedText paragraph;
 
-			temp = new AttributedText("You are in the topmost branches of a mangrove. The only exit is down. Your parachute is snagged on a branch and you swing from it, unable to move, dangling high above the jungle floor.");
-			paragraphs.Add(temp);
+			paragraph = new AttributedText("You are in the topmost branches of a mangrove. The only exit is down. Your parachute is snagged on a branch and you swing from it, unable to move, dangling high above the jungle floor.");
+			paragraphs.Add(paragraph);
 
-			temp = new AttributedText("What next? go down");
+			paragraph = new AttributedText("What next? go down");
 			// Both offsets count back from the end of the line (8 and 1 characters), so they
 			// depend on the length of the sample command. If the words after the prompt change,
 			// these numbers must change with them.
-			temp.AddAttribute(AttributedText.ATTR_INPUT_CARET, temp.GetLength() - 8);
-			temp.AddAttribute(AttributedText.ATTR_INPUT_START, temp.GetLength() - 1);
-			paragraphs.Add(temp);
+			paragraph.AddAttribute(AttributedText.ATTR_INPUT_CARET, paragraph.GetLength() - 8);
+			paragraph.AddAttribute(AttributedText.ATTR_INPUT_START, paragraph.GetLength() - 1);
+			paragraphs.Add(paragraph);
 
 			// Both panels are given the same list instance.
 			bitmapFontPanelColors.Paragraphs = paragraphs;

@@ -170,10 +170,10 @@ namespace Nortemex
 
 			if (Interpreter.DetectBitmaps(gamePath))
 			{
-				string amalGameFile = System.IO.Path.GetFileNameWithoutExtension(gameFile);
-				if (amalGameFile != null)
+				string gameFileName = System.IO.Path.GetFileNameWithoutExtension(gameFile);
+				if (gameFileName != null)
 				{
-					char lastChar = amalGameFile[amalGameFile.Length - 1];
+					char lastChar = gameFileName[gameFileName.Length - 1];
 					showTitle = !Char.IsDigit(lastChar) || (lastChar == '1');
 				}
 				bitmapsDetected = true;

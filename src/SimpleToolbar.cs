@@ -151,18 +151,18 @@ namespace Nortemex {
 						// border.
 						if (i == pressed || i == selected) {
 							if (tb.Enabled) {
-								Pen rol1, rol2;
+								Pen topLeftPen, bottomRightPen;
 								if (i == pressed) {
-									rol1 = SystemPens.ControlDark;
-									rol2 = SystemPens.ControlLightLight;
+									topLeftPen = SystemPens.ControlDark;
+									bottomRightPen = SystemPens.ControlLightLight;
 								} else {
-									rol1 = SystemPens.ControlLightLight;
-									rol2 = SystemPens.ControlDark;
+									topLeftPen = SystemPens.ControlLightLight;
+									bottomRightPen = SystemPens.ControlDark;
 								}
-								g.DrawLine(rol1, r.Left, r.Top, r.Left, r.Bottom - 1);
-								g.DrawLine(rol1, r.Left, r.Top, r.Right - 1, r.Top);
-								g.DrawLine(rol2, r.Right - 1, r.Top, r.Right - 1, r.Bottom - 1);
-								g.DrawLine(rol2, r.Left, r.Bottom - 1, r.Right - 1, r.Bottom - 1);
+								g.DrawLine(topLeftPen, r.Left, r.Top, r.Left, r.Bottom - 1);
+								g.DrawLine(topLeftPen, r.Left, r.Top, r.Right - 1, r.Top);
+								g.DrawLine(bottomRightPen, r.Right - 1, r.Top, r.Right - 1, r.Bottom - 1);
+								g.DrawLine(bottomRightPen, r.Left, r.Bottom - 1, r.Right - 1, r.Bottom - 1);
 							}
 						}
 					}
