@@ -32,10 +32,10 @@ namespace Nortemex
 			// Must follow InitializeComponent, which creates labelSplash.
 			labelSplash.Image = Images.Get(Images.Stock.Splash_300x93);
 
-			// Appends to the designer text, giving "Version 0.9.6"; keep it in step with the
+			// Appends to the designer text, giving "Version 0.9.6", and the same version to the
 			// credits label below.
-			labelVersion.Text += " 0.9.6";
-			labelNetFrontend.Text += " 0.9.6";
+			labelVersion.Text += " " + Config.PROGRAM_VERSION;
+			labelNetFrontend.Text += " " + Config.PROGRAM_VERSION;
 		}
 
 		private void LabelLinkLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -11,10 +11,10 @@ namespace Nortemex
     /// </summary>
     public class BitmapFontRenderer
     {
-        // attribute flags of a character
-        private const uint ATTR_INPUT_START = 1;
-        private const uint ATTR_INPUT_END = 2;
-        private const uint ATTR_INVERSE = 4;
+        // attribute flags of a character; the caret is drawn inverse
+        private const uint ATTR_INPUT_START = AttributedText.ATTR_INPUT_START;
+        private const uint ATTR_INPUT_END = AttributedText.ATTR_INPUT_END;
+        private const uint ATTR_INVERSE = AttributedText.ATTR_INPUT_CARET;
 
         // mask values for if the text to be rendered is of a certain color
         private int MASK_INPUTCOLOR = 3 | 3 << 8 | 3 << 16 | 3 << 24;

@@ -138,7 +138,7 @@ namespace Nortemex
 		public static BitmapFont Get(string type, int scaling)
 		{
             BitmapFont result = null;
-			if (scaling > 3 || scaling < 1)
+			if (scaling > fontScalings.Length || scaling < 1)
 			{
                 return null;	
 			}
@@ -148,7 +148,7 @@ namespace Nortemex
 				{
                     // Each scaling block holds 39 / 3 = 13 entries. For example, "C64" (i = 5) at
                     // scaling 2 maps to index 13 + 5 = 18, "c64_x2", which is 16 by 16.
-                    result = bitmapFonts[(scaling - 1) * resources.Length/3 + i];
+                    result = bitmapFonts[(scaling - 1) * resources.Length / fontScalings.Length + i];
                     break;
 				}
 			}

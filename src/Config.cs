@@ -311,7 +311,7 @@ namespace Nortemex
 				this.recentFiles = xml.recent_files;
 				
 			// Palette settins.
-			if(xml.palette_selection >= 0 && xml.palette_selection <= 2)
+			if(xml.palette_selection >= 0 && xml.palette_selection <= (int)Palette.Spectrum)
 				this.paletteSelection = (Palette)xml.palette_selection;
 			
 			// Entries are copied into the existing eight-entry array. A file with more than eight

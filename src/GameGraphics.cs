@@ -82,7 +82,7 @@ namespace Nortemex
 		/**********************************************************************/
 		private void InterpreterOsGraphics(OsGraphicsEventArgs e)
 		{
-			if (e.Mode == 1)
+			if (e.Mode == (int)GraphicsMode.LineDrawn)
 			{
 				graphicsMode = GraphicsMode.LineDrawn;
 
@@ -92,7 +92,7 @@ namespace Nortemex
 				pictureSize = new Size(width, height);
 				pixels = new byte[width * height];
 			}
-			else if (e.Mode == 2)
+			else if (e.Mode == (int)GraphicsMode.Bitmap)
 			{
 				graphicsMode = GraphicsMode.Bitmap;
 

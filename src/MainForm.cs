@@ -18,7 +18,7 @@ namespace Nortemex
     private const string COMMAND_LINE_LOGGING    = "-logging";
 
     /// <summary>Base title bar text shown when no game is loaded.</summary>
-    private const string TITLE_BAR_TEXT          = "Nortemex.Net 0.9.6";
+    private const string TITLE_BAR_TEXT          = Config.PROGRAM_NAME + " " + Config.PROGRAM_VERSION;
 
     // -- Toolbar buttons --
 

@@ -141,7 +141,7 @@ namespace Nortemex {
 			int i;
 			for (i = 0; i < item; i++) {
 				simpleListViewItem = listViewItems[i];
-				itemTop += V_SPACING + BORDER_SPACING + simpleListViewItem.Image.Height + 3 + Font.Height + BORDER_SPACING;
+				itemTop += V_SPACING + BORDER_SPACING + simpleListViewItem.Image.Height + CAPTION_SPACING + Font.Height + BORDER_SPACING;
 			}
 			// Throws ArgumentOutOfRangeException for an index outside the list, so callers must
 			// pass a valid index.
