@@ -67,8 +67,7 @@ namespace Nortemex
 			dialog.Filter = filter;
 			dialog.CheckFileExists = true;
 
-			DialogResult result = dialog.ShowDialog();
-			if (result == DialogResult.OK)
+			if (dialog.ShowDialog() == DialogResult.OK)
 			{
 				fileName = dialog.FileName;
 			}
@@ -85,8 +84,7 @@ namespace Nortemex
 			dialog.Filter = filter;
 			dialog.OverwritePrompt = true;
 
-			DialogResult result = dialog.ShowDialog();
-			if (result == DialogResult.OK)
+			if (dialog.ShowDialog() == DialogResult.OK)
 			{
 				fileName = dialog.FileName;
 			}

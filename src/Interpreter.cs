@@ -486,16 +486,12 @@ namespace Nortemex
 
 		public static void os_drawline(int x1, int y1, int x2, int y2, byte colour1, byte colour2)
 		{
-			OsDrawLineEventArgs args = new OsDrawLineEventArgs(x1, y1, x2, y2, colour1, colour2);
-
-			OsDrawLine(args);
+			OsDrawLine(new OsDrawLineEventArgs(x1, y1, x2, y2, colour1, colour2));
 		}
 
 		public static void os_fill(int x, int y, byte colour1, byte colour2)
 		{
-			OsFillEventArgs args = new OsFillEventArgs(x, y, colour1, colour2);
-
-			OsFill(args);
+			OsFill(new OsFillEventArgs(x, y, colour1, colour2));
 		}
 
 		public static void os_show_bitmap(int pic, int x, int y)

@@ -25,8 +25,7 @@ namespace Nortemex
 				{
 					if (sw == null)
 					{
-						string path = Config.GetLogFilePath();
-						sw = File.AppendText(path);
+						sw = File.AppendText(Config.GetLogFilePath());
 					}
 					sw.WriteLine(DateTime.Now.ToString(TS_FORMAT) + " [" + type + "] " + message);
 					if (e != null)

@@ -223,10 +223,9 @@ namespace Nortemex
       menuItemSaveScreenshot.Enabled    = false;
 
       // Start with input mode inactive (no game running yet)
-      InputModeEventArgs e = new InputModeEventArgs(false, false);
       // Running the handler once with an inactive state disables save, restore, dictionary and the
       // playback buttons. It also leaves inputModeArgs non-null before any game runs.
-      this.GamePanelInputMode(e);
+      this.GamePanelInputMode(new InputModeEventArgs(false, false));
 
       // Check for a game filename passed as a command-line argument
       if (args.Length > 0)
@@ -587,8 +586,7 @@ namespace Nortemex
       ToolStripMenuItem recentFileMenuItem = (ToolStripMenuItem) sender;
       // The item text is the full path stored by UpdateRecentFiles, so it also serves as the file
       // to load.
-      String filename = recentFileMenuItem.Text;
-      this.LoadGame(filename);
+      this.LoadGame(recentFileMenuItem.Text);
     }
 
     /// <summary>
@@ -694,8 +692,7 @@ namespace Nortemex
     /// </summary>
     private void DomainUpDownInputDelaySelectedItemChanged(object sender, EventArgs e)
     {
-      int inputDelay = (int) domainUpDownInputDelay.SelectedItem;
-      Config.Instance.ScriptInputDelay = inputDelay;
+      Config.Instance.ScriptInputDelay = (int) domainUpDownInputDelay.SelectedItem;
       SetScriptTimerInterval();
     }
 
@@ -877,8 +874,7 @@ namespace Nortemex
         // request are dropped.
         if (!GameThread.StopRequest)
         {
-          ScriptChangedEventHandler deleg = new ScriptChangedEventHandler(ScriptChanged);
-          this.Invoke(deleg, new object[] { e });
+          this.Invoke(new ScriptChangedEventHandler(ScriptChanged), new object[] { e });
         }
       }
     }
@@ -935,8 +931,7 @@ namespace Nortemex
         // marshalled while the game thread is being stopped.
         if (!GameThread.StopRequest)
         {
-          InputModeEventHandler deleg = new InputModeEventHandler(GamePanelInputMode);
-          this.Invoke(deleg, new object[] { e });
+          this.Invoke(new InputModeEventHandler(GamePanelInputMode), new object[] { e });
         }
       }
     }
@@ -983,10 +978,9 @@ namespace Nortemex
       }
       else
       {
-        OsSaveFileEventHandler deleg = new OsSaveFileEventHandler(InterpreterOsSaveFile);
         // Invoke blocks the game thread until the dialog and the write finish, so e.Success is set
         // before the interpreter reads it.
-        this.Invoke(deleg, new object[] { e });
+        this.Invoke(new OsSaveFileEventHandler(InterpreterOsSaveFile), new object[] { e });
       }
     }
 
@@ -1032,9 +1026,8 @@ namespace Nortemex
       }
       else
       {
-        OsLoadFileEventHandler deleg = new OsLoadFileEventHandler(InterpreterOsLoadFile);
         // Synchronous, so e.Bytes and e.Success are filled in before the game thread continues.
-        this.Invoke(deleg, new object[] { e });
+        this.Invoke(new OsLoadFileEventHandler(InterpreterOsLoadFile), new object[] { e });
       }
     }
 
@@ -1065,8 +1058,7 @@ namespace Nortemex
         // regardless.
         if (!GameThread.StopRequest)
         {
-          OsGetGameFileEventHandler deleg = new OsGetGameFileEventHandler(InterpreterOsGetGameFile);
-          this.Invoke(deleg, new object[] { e });
+          this.Invoke(new OsGetGameFileEventHandler(InterpreterOsGetGameFile), new object[] { e });
         }
       }
     }
@@ -1089,8 +1081,7 @@ namespace Nortemex
       {
         if (!GameThread.StopRequest)
         {
-          NewGameFileEventHandler deleg = new NewGameFileEventHandler(InterpreterNewGameFile);
-          this.Invoke(deleg, new object[] { e });
+          this.Invoke(new NewGameFileEventHandler(InterpreterNewGameFile), new object[] { e });
         }
       }
     }
@@ -1113,8 +1104,7 @@ namespace Nortemex
       {
         if (!GameThread.StopRequest)
         {
-          GameFileErrorEventHandler deleg = new GameFileErrorEventHandler(InterpreterGameFileError);
-          this.Invoke(deleg, new object[] { e });
+          this.Invoke(new GameFileErrorEventHandler(InterpreterGameFileError), new object[] { e });
         }
       }
     }
@@ -1178,8 +1168,7 @@ namespace Nortemex
 
       // The load runs synchronously on the UI thread while no game thread is running. A failed
       // load starts no thread and leaves the recent-files list unchanged.
-      bool loadResult = Interpreter.LoadGame(filename, pictureFilename);
-      if (loadResult)
+      if (Interpreter.LoadGame(filename, pictureFilename))
       {
         GameThread.Start();
         Config.Instance.AddToRecentFiles(filename);

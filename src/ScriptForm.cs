@@ -64,8 +64,7 @@ namespace Nortemex
       {
         if ( !GameThread.StopRequest )
         {
-          ScriptChangedEventHandler d = new ScriptChangedEventHandler( ScriptChanged );
-          this.Invoke( d, new object[] { e } );
+          this.Invoke( new ScriptChangedEventHandler( ScriptChanged ), new object[] { e } );
         }
         return;
       }

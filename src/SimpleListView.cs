@@ -30,8 +30,7 @@ namespace Nortemex {
 
 		protected override void OnMouseDown(MouseEventArgs e) {
 			base.OnMouseDown(e);
-			Point p = new Point(e.X, e.Y);
-			int item = GetItemByPoint(p);
+			int item = GetItemByPoint(new Point(e.X, e.Y));
 			if (item >= 0) {
 				// The old index is kept so both the newly selected and the previously selected
 				// item get repainted.
@@ -40,8 +39,7 @@ namespace Nortemex {
 				// The event fires before repainting, and it also fires when the already selected
 				// item is clicked again.
 				if (ItemClicked != null) {
-					ListViewItemClickedEventArgs ev = new ListViewItemClickedEventArgs(listViewItems[item]);
-					ItemClicked(this, ev);
+					ItemClicked(this, new ListViewItemClickedEventArgs(listViewItems[item]));
 				}
 				InvalidateItem(selected);
 				if (oldSelection >= 0) {
@@ -106,8 +104,7 @@ namespace Nortemex {
 				if (object.ReferenceEquals(listViewItem, listViewItems[i])) {
 					selected = i;
 					if (ItemClicked != null) {
-						ListViewItemClickedEventArgs ev = new ListViewItemClickedEventArgs(listViewItems[i]);
-						ItemClicked(this, ev);
+						ItemClicked(this, new ListViewItemClickedEventArgs(listViewItems[i]));
 					}
 					Invalidate();
 					return;

@@ -41,8 +41,7 @@ namespace Nortemex {
 
 		protected override void OnMouseMove(MouseEventArgs e) {
 			base.OnMouseMove(e);
-			Point p = new Point(e.X, e.Y);
-			int button = GetButtonByPoint(p);
+			int button = GetButtonByPoint(new Point(e.X, e.Y));
 			if (button >= 0) {
 				// Repaints only when the hovered button changes, so the tooltip text is set once
 				// per button rather than on every move.
@@ -56,8 +55,7 @@ namespace Nortemex {
 						selected = button;
 						InvalidateButton(selected);
 					}
-					SimpleToolBarButton tb = toolbarButtons[button];
-					toolTip.SetToolTip(this, tb.ToolTip);
+					toolTip.SetToolTip(this, toolbarButtons[button].ToolTip);
 				}
 			} else {
 				// Leaving all buttons clears both the hover and pressed states, and repaints both
@@ -76,8 +74,7 @@ namespace Nortemex {
 
 		protected override void OnMouseDown(MouseEventArgs e) {
 			base.OnMouseDown(e);
-			Point p = new Point(e.X, e.Y);
-			int button = GetButtonByPoint(p);
+			int button = GetButtonByPoint(new Point(e.X, e.Y));
 			if (button >= 0) {
 				pressed = button;
 				InvalidateButton(button);
@@ -86,8 +83,7 @@ namespace Nortemex {
 
 		protected override void OnMouseUp(MouseEventArgs e) {
 			base.OnMouseUp(e);
-			Point p = new Point(e.X, e.Y);
-			int button = GetButtonByPoint(p);
+			int button = GetButtonByPoint(new Point(e.X, e.Y));
 			// A release outside every button fires nothing and leaves pressed set until the next
 			// move or leave. Only a release on the pressed button clicks it. A click on a disabled
 			// button or a separator is swallowed, but its border still redraws.
@@ -96,8 +92,7 @@ namespace Nortemex {
 				pressed = -1;
 				SimpleToolBarButton simpleToolBarButton = toolbarButtons[button];
 				if (ButtonClicked != null && simpleToolBarButton.Enabled && !simpleToolBarButton.IsSeparator && button == pressedButton) {
-					ToolbarButtonClickedEventArgs ev = new ToolbarButtonClickedEventArgs(toolbarButtons[button]);
-					ButtonClicked(this, ev);
+					ButtonClicked(this, new ToolbarButtonClickedEventArgs(toolbarButtons[button]));
 				}
 				InvalidateButton(button);
 				if (pressedButton != -1) {
