@@ -206,7 +206,7 @@ namespace Nortemex
                     // gets input colour.
                     if ((attr[j] & ATTR_INPUT_END) != 0)
                     {
-                        currentMask = MASK_FORECOLOR; ;
+                        currentMask = MASK_FORECOLOR;
                     }
                 }
             }

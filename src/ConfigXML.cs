@@ -80,7 +80,6 @@ namespace Nortemex
             this.input_color = config.InputColor.ToArgb();
             this.bar_text_color = config.BarTextColor.ToArgb();
             this.bar_back_color = config.BarBackColor.ToArgb();
-            this.input_color = config.InputColor.ToArgb();
 
             this.font_type = config.Font.Type;
             this.font_scaling = config.FontScaling;
